@@ -66,7 +66,7 @@ namespace ASTRO.SpecialFeatures
 
         public bool ValidateFlashcode(PACType pacType, string flashcode, List<string> hOptions, string modelNumber, string codeplugVersion)
         {
-            return Singleton<MVO_Feature>.SingleInstance.ValidateFlashcode(PACType.STARADIO, flashcode, hOptions, modelNumber, codeplugVersion);
+            return Singleton<MVO_Feature>.SingleInstance.ValidateFlashcode(pacType, flashcode, hOptions, modelNumber, codeplugVersion);
         }
     }
 }
