@@ -99,16 +99,14 @@ namespace ASTRO.SpecialFeatures.Flashport
             IRadioDataTransporter rdt = RadioDataTransporter.CreateInstance(productLine);
 
             BLVersion blCodeplugVersion = new BLVersion(codeplugVersion);
-            // The null is cast to MVOEntry to pick that overload, so fields are chosen by product
-            // line and codeplug version alone.
-            List<string> requestedFieldIds = BLOperationInternalUtilitiy.GetFPSFieldsName(productLine, (MVOEntry)null, blCodeplugVersion);
+            // No MVO entry is given, so fields are chosen by product line and codeplug version alone.
+            List<string> requestedFieldIds = BLOperationInternalUtilitiy.GetFPSFieldsName(productLine, null, blCodeplugVersion);
             MVOArgs rdtArgs = rdt.RetrieveMVOForFlashport(selectEmRadio, requestedFieldIds, optionsCollection,codeplugVersion);
             List<KeyValuePair<string, bool>> PCIFieldNameValue = BLOperationInternalUtilitiy.GetPCIFieldsByFirmware(fullDoc, rdtArgs.MvoEntry, swVersion);
             // This must run before ApplyMVO. It changes rdtArgs.Fields_OfOptions in place, and
             // that dictionary is what gets applied.
             UpdateFPSField(PCIFieldNameValue, OptionsFieldNames, rdtArgs.Fields_OfOptions);
-            MVOArgs fullfilleArgs = rdtArgs;
-            IBLDocument docSameAsWorkingCodeplug = MVOProvider.SingleInstance.ApplyMVO(fullDoc, fullfilleArgs, ActionTypes.FLASHPORT);
+            IBLDocument docSameAsWorkingCodeplug = MVOProvider.SingleInstance.ApplyMVO(fullDoc, rdtArgs, ActionTypes.FLASHPORT);
 
             // These fields are written after ApplyMVO, so the returned document holds these values
             // whatever ApplyMVO set.
@@ -241,8 +239,7 @@ namespace ASTRO.SpecialFeatures.Flashport
             // Options always come from the ASTRO family logic, whatever product line the document
             // has.
             var packSpecialLogic = PacSpecialLogicFactory.GetPacSpecialLogic(ProductFamily.ASTRO.Convert());
-            OptionsCollection optionsCollection = (packSpecialLogic as PacSpecialLogicImp).GetASTROOptionsCollection(modelNumber, flashCode);
-            return optionsCollection; 
+            return (packSpecialLogic as PacSpecialLogicImp).GetASTROOptionsCollection(modelNumber, flashCode);
         }
 
         private Dictionary<string, string> GetOptionsFieldName(String modelNumber, String flashCode)
