@@ -164,12 +164,12 @@ namespace ASTRO.SpecialFeatures.Flashport
         {
             if (PCIFieldNameValue != null)
             {
-                foreach (KeyValuePair<string, bool> tmp in PCIFieldNameValue)
+                foreach (KeyValuePair<string, bool> pciField in PCIFieldNameValue)
                 {
-                    string firmwareName = tmp.Key;
+                    string firmwareName = pciField.Key;
                     if (FPSField.ContainsKey(firmwareName))
                     {
-                        FPSField[firmwareName] = tmp.Value.ToString();
+                        FPSField[firmwareName] = pciField.Value.ToString();
                     }
                 }
             }
@@ -224,10 +224,10 @@ namespace ASTRO.SpecialFeatures.Flashport
 
             record.GetField("RadInfoLabtoolSecurePartitionVersionNumber_A9076").SetFieldValue(codeplugVersion);
             //set the TacticalTone status
-            bool TactialToneFlag = optionsCollection.OptionsList.Where(item => item.OptionTag == "G857").Count() > 0;
+            bool tacticalToneFlag = optionsCollection.OptionsList.Where(item => item.OptionTag == "G857").Count() > 0;
             // The tone set changes only when G857 is present. Without it the existing setting
             // stays as it is.
-            if (TactialToneFlag)
+            if (tacticalToneFlag)
             {
                 record.GetField("RadWideEmergencyRxTxAlertToneSet_A41508").SetFieldValue(RadWideEmergencyRxTxAlertToneSet_A41508_Lov.ID_TACTICALTONESET.Key);
             }
